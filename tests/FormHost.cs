@@ -1,7 +1,9 @@
 using System;
+using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using ETEmulator.Properties;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,25 +11,50 @@ using Xunit;
 namespace ETEmulator.Tests
 {
     /// <summary>
-    /// Runs Form1 as Program runs it, with Application.Run on its own STA thread, and reaches its
-    /// parts by their field names. Disposing stops the session, then closes the window.
+    /// Runs Form1 as Program runs it, on an STA thread with Application.Run, and reaches its parts
+    /// by their field names. Mono's WinForms posts the completion of every BackgroundWorker to the
+    /// thread that made its first control, so one such thread serves every window of the run. The
+    /// settings it starts with are the defaults, on COM1, with the given Virtual port or none.
+    /// Disposing stops the session, then closes the window.
     /// </summary>
     sealed class FormHost : IDisposable
     {
+        static readonly Control ui = StartUiThread();
         public Form1 Form;
-        readonly Thread thread;
 
-        public FormHost()
+        static Control StartUiThread()
         {
+            Control control = null;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                control = new Control();
+                control.CreateControl();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return control;
+        }
+
+        public FormHost(string virtualPort = null)
+        {
+            Settings settings = Settings.Default;
+            settings.lastcommindex = 0;
+            settings.lastvirtualindex = Array.IndexOf(SerialPort.GetPortNames(), virtualPort);
+            settings.AutoProduce = false;
+            settings.AutoProgram = false;
+            settings.showlog = true;
+            settings.showemulator = true;
             var shown = new ManualResetEvent(false);
-            thread = new Thread(() =>
+            ui.Invoke(new Action(() =>
             {
                 Form = new Form1();
                 Form.Shown += (s, e) => shown.Set();
-                Application.Run(Form);
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
+                Form.Show();
+            }));
             Assert.True(shown.WaitOne(30000), "the window did not open");
         }
 
@@ -56,6 +83,29 @@ namespace ETEmulator.Tests
             });
         }
 
+        public void Click(string field)
+        {
+            Do(() =>
+            {
+                object o = Get<object>(field);
+                if (o is ToolStripItem) ((ToolStripItem)o).PerformClick();
+                else ((Button)o).PerformClick();
+            });
+        }
+
+        /// <summary>Calls a control's protected event raiser, as a real mouse or key event does.</summary>
+        public void Raise(string field, string method, EventArgs e)
+        {
+            Do(() => typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Get<Control>(field), new object[] { e }));
+        }
+
+        public void WaitOnline()
+        {
+            Assert.True(WaitFor(() => Text("lbstatus") == "Device Connected"
+                && Do(() => Get<GroupBox>("gb_emulator").Enabled), 10000), "the device did not come online");
+        }
+
         public static bool WaitFor(Func<bool> done, int ms = 5000)
         {
             int end = Environment.TickCount + ms;
@@ -76,7 +126,6 @@ namespace ETEmulator.Tests
             });
             WaitFor(() => Text("btn_start") == "Start", 15000);
             Do(() => Form.Close());
-            thread.Join(10000);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Xunit;
 
@@ -92,6 +93,96 @@ namespace ETEmulator.Tests
             byte[] got = new LogPacket(Frame(Payload("E6", fields))).getLLBytes();
             Assert.Equal(12, got.Length);
             Assert.Equal(new byte[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 }, got);
+        }
+    }
+}
+
+namespace ETEmulator.Tests
+{
+    public class SerialPortETRuleTests
+    {
+        /// <summary>Puts bytes in the queue that the port's reader fills.</summary>
+        static void Arrive(SerialPortET et, params byte[] bytes)
+        {
+            var queue = (System.Collections.Generic.Queue<byte>)typeof(SerialPortHelper)
+                .GetField("ms", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(et);
+            lock (queue) foreach (byte b in bytes) queue.Enqueue(b);
+        }
+
+        static byte[] E7Frame()
+        {
+            return LogPacketRuleTests.Frame(0x45, 0x37, 0x1c, 0x00, 0x02, 0x41, 0x42);
+        }
+
+        [Fact]
+        public void SendDataFramesLengthSequencePayloadChecksumAndEnd()
+        {
+            using (var t = new Terminal("SendData"))
+            {
+                var port = new System.IO.Ports.SerialPort(t.Near);
+                var et = new SerialPortET(port);
+                try
+                {
+                    port.Open();
+                    et.SendData("E4", "ab");
+                    t.WaitFor("E4", 1);
+                    // 00 06 "0001" "E4" 1C "ab" 1C XORed together give 0x75
+                    Assert.Equal(new byte[] { 0x02, 0x00, 0x06, 0x30, 0x30, 0x30, 0x31, 0x45, 0x34, 0x1c, 0x61, 0x62, 0x1c, 0x75, 0x03 },
+                        t.LastFrame());
+                    Assert.Equal(6, et.totalsend);
+                }
+                finally
+                {
+                    et.Dispose();
+                    port.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void ReadLogPacketTakesAWholeFrameAndKeepsAPartialOneForLater()
+        {
+            byte[] frame = E7Frame();
+            var et = new SerialPortET(new System.IO.Ports.SerialPort());
+            try
+            {
+                Arrive(et, frame.Take(6).ToArray());
+                Assert.Null(et.ReadLogPacket(0));
+                Assert.Equal(6, et.GetBuffer().Length);
+                Arrive(et, frame.Skip(6).ToArray());
+                LogPacket p = et.ReadLogPacket(0);
+                Assert.Equal(LogPacket.Func.ProcShowMsg, p.getFunc());
+                Assert.Equal("AB", p.getLLStr());
+                Assert.Empty(et.GetBuffer());
+                Assert.Equal(frame.Length, et.totalrecv);
+            }
+            finally
+            {
+                et.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ReadLogPacketDropsTwoBytesOnABadChecksumOrAWrongStart()
+        {
+            byte[] bad = E7Frame();
+            bad[bad.Length - 2] ^= 0xFF;
+            var et = new SerialPortET(new System.IO.Ports.SerialPort());
+            try
+            {
+                Arrive(et, bad);
+                Assert.Null(et.ReadLogPacket(0));
+                Assert.Equal(bad.Length - 2, et.GetBuffer().Length);
+                et.CleanBuffer();
+                Arrive(et, new byte[] { 0x00 }.Concat(E7Frame()).ToArray());
+                Assert.Null(et.ReadLogPacket(0));
+                Assert.Equal(E7Frame().Length - 1, et.GetBuffer().Length);
+                Assert.Equal(0, et.totalrecv);
+            }
+            finally
+            {
+                et.Dispose();
+            }
         }
     }
 }
