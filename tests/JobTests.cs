@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
@@ -254,6 +255,56 @@ namespace ETEmulator.Tests
                 h.Do(() => h.Get<TextBox>("tb_logs").Text = "some log");
                 h.Raise("tb_logs", "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
                 Assert.Equal(8, h.Do(() => h.Get<TextBox>("tb_logs").SelectionLength));
+            }
+        }
+
+        [Fact]
+        public void VirtualPortBytesGoToTheDeviceAndTheDevicesComeBack()
+        {
+            int n = 0;
+            while (File.Exists("/dev/ttyUSB" + n)) n++;
+            using (var t = new Terminal())
+            using (var virtualPair = new NullModem("/dev/ttyUSB" + n))
+            using (var h = new FormHost(virtualPair.Near))
+            using (var pc = new SerialPort(virtualPair.Far, 115200) { ReadTimeout = 5000 })
+            {
+                h.WaitOnline();
+                pc.Open();
+                pc.Write("hello");
+                Assert.Equal(Ascii("E6\x1c\x00\x05hello"), t.WaitFor("E6", 1).Single());
+
+                t.SendLL("E6", Ascii("world"));
+                var got = new byte[5];
+                for (int i = 0; i < 5; ) i += pc.Read(got, i, 5 - i);
+                Assert.Equal(Ascii("world"), got);
+                Assert.Contains("> 68656C6C6F", Today("Virtual"));
+                Assert.Contains("< 776F726C64", Today("Virtual"));
+            }
+        }
+
+        [Fact]
+        public void LogDirectoryOpensTheDeviceLogFolderWithExplorer()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "explorer-" + Guid.NewGuid().ToString("N"));
+            string args = Path.Combine(bin, "args");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "explorer.exe"), "#!/bin/sh\necho \"$@\" > " + args + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "explorer.exe")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                using (var h = new FormHost())
+                {
+                    h.Click("btn_opendir");
+                    Assert.True(FormHost.WaitFor(() => File.Exists(args) && File.ReadAllText(args).EndsWith("\n")));
+                    Assert.Equal(Utils.fullpath("_COM1"), File.ReadAllText(args).Trim());
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
             }
         }
     }

@@ -119,7 +119,7 @@ namespace ETEmulator.Tests
         {
             using (var t = new Terminal("SendData"))
             {
-                var port = new System.IO.Ports.SerialPort(t.Near);
+                var port = new System.IO.Ports.SerialPort(t.Modem.Near);
                 var et = new SerialPortET(port);
                 try
                 {

@@ -10,15 +10,47 @@ using System.Threading;
 namespace ETEmulator.Tests
 {
     /// <summary>
-    /// The test's end of a socat null-modem pair: the near end is linked as the given name in the
-    /// working directory, where Mono opens a port of that name; the test plays the terminal on the
-    /// far end. It answers each "99" while Answer is set, and keeps every other frame it gets.
+    /// A socat null-modem pair of pseudo-terminals: the near end is linked as the given name, taken
+    /// from the working directory, where Mono opens a port of that name; the far end beside it.
+    /// </summary>
+    sealed class NullModem : IDisposable
+    {
+        public readonly string Near, Far;
+        readonly Process socat;
+
+        public NullModem(string near)
+        {
+            Near = Path.GetFullPath(near);
+            Far = Path.GetFullPath(Path.GetFileName(near) + ".far");
+            RemoveLinks();
+            socat = Process.Start(new ProcessStartInfo("socat",
+                string.Format("pty,link={0},raw,echo=0 pty,link={1},raw,echo=0", Near, Far)) { UseShellExecute = false });
+            if (!FormHost.WaitFor(() => File.Exists(Near) && File.Exists(Far))) throw new IOException("socat made no pair");
+        }
+
+        /// <summary>A killed socat leaves its links behind, pointing at ptys that are gone.</summary>
+        void RemoveLinks()
+        {
+            File.Delete(Near);
+            File.Delete(Far);
+        }
+
+        public void Dispose()
+        {
+            if (!socat.HasExited) socat.Kill();
+            socat.WaitForExit(2000);
+            RemoveLinks();
+        }
+    }
+
+    /// <summary>
+    /// The test plays the terminal on the far end of a null-modem pair. It answers each "99" while
+    /// Answer is set, and keeps every other frame it gets.
     /// </summary>
     sealed class Terminal : IDisposable
     {
         public volatile bool Answer = true;
-        public readonly string Near;
-        readonly Process socat;
+        public readonly NullModem Modem;
         readonly SerialPort port;
         readonly Thread reader;
         readonly List<byte[]> frames = new List<byte[]>();
@@ -27,13 +59,8 @@ namespace ETEmulator.Tests
 
         public Terminal(string near = "COM1")
         {
-            Near = Path.GetFullPath(near);
-            string far = Near + ".far";
-            RemoveLinks();
-            socat = Process.Start(new ProcessStartInfo("socat",
-                string.Format("pty,link={0},raw,echo=0 pty,link={1},raw,echo=0", Near, far)) { UseShellExecute = false });
-            if (!FormHost.WaitFor(() => File.Exists(Near) && File.Exists(far))) throw new IOException("socat made no pair");
-            port = new SerialPort(far, 115200) { ReadTimeout = 100 };
+            Modem = new NullModem(near);
+            port = new SerialPort(Modem.Far, 115200) { ReadTimeout = 100 };
             port.Open();
             reader = new Thread(Read) { IsBackground = true };
             reader.Start();
@@ -128,16 +155,7 @@ namespace ETEmulator.Tests
             stop = true;
             reader.Join(2000);
             port.Close();
-            if (!socat.HasExited) socat.Kill();
-            socat.WaitForExit(2000);
-            RemoveLinks();
-        }
-
-        /// <summary>A killed socat leaves its links behind, pointing at ptys that are gone.</summary>
-        void RemoveLinks()
-        {
-            File.Delete(Near);
-            File.Delete(Near + ".far");
+            Modem.Dispose();
         }
     }
 }
