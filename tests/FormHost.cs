@@ -117,14 +117,16 @@ namespace ETEmulator.Tests
             return true;
         }
 
+        /// <summary>Clicks Stop and tells whether the session ended, the button showing Start again.</summary>
+        public bool Stop(int ms = 10000)
+        {
+            Click("btn_start");
+            return WaitFor(() => Text("btn_start") == "Start", ms);
+        }
+
         public void Dispose()
         {
-            Do(() =>
-            {
-                var start = Get<ToolStripButton>("btn_start");
-                if (start.Text == "Stop") start.PerformClick();
-            });
-            WaitFor(() => Text("btn_start") == "Start", 15000);
+            if (Text("btn_start") == "Stop") Stop(15000);
             Do(() => Form.Close());
         }
     }

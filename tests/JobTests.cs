@@ -58,8 +58,7 @@ namespace ETEmulator.Tests
             using (var h = new FormHost())
             {
                 h.WaitOnline();
-                h.Click("btn_start");
-                Assert.True(FormHost.WaitFor(() => h.Text("btn_start") == "Start", 10000));
+                Assert.True(h.Stop());
                 Assert.False(h.Get<SerialPort>("serialPort1").IsOpen);
                 int tests = com1.Tests;
                 Thread.Sleep(1500);
@@ -204,8 +203,7 @@ namespace ETEmulator.Tests
                 h.Do(() => h.Get<ToolStripComboBox>("cb_btl").SelectedIndex = 1);
                 h.Click("btn_setBaudRate");
                 Assert.Equal(Ascii("E9\x1c" + "1\x1c"), t.WaitFor("E9", 1).Single());
-                h.Click("btn_start");
-                Assert.True(FormHost.WaitFor(() => h.Text("btn_start") == "Start", 10000));
+                Assert.True(h.Stop());
                 h.Click("btn_start");
                 h.WaitOnline();
                 Assert.Equal("BauRate:460800", h.Text("lb_BauRate"));
