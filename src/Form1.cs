@@ -97,11 +97,12 @@ namespace ETEmulator
             btn_start.Enabled = true;
             cb_vserialport.Enabled = true;
             combo_comms.Enabled = true;
-            // After stopping, the emulator and log controls stay disabled until a new session sees
-            // the device.
+            // After stopping, the emulator, log and baud-rate controls stay disabled until a new
+            // session sees the device.
             gb_emulator.Enabled = false;
 
             btn_setLog.Enabled = false;
+            btn_setBaudRate.Enabled = false;
         }
 
         /// <summary>
@@ -381,7 +382,7 @@ namespace ETEmulator
                 etport.SendData("E4", tb_logstr.Text);
                 etport.SendData("E5");
             }
-            catch { }
+            catch (Exception ee) { showlog(ee.Message, Color.Red); }
         }
 
         /// <summary>

@@ -103,15 +103,15 @@ namespace ETEmulator
                         }
                         else
                         {
-                            // On a bad checksum or a missing start byte, two bytes are dropped so
-                            // the parser can resync on a later 0x02.
-                            Dequeue(2);
+                            // On a bad checksum or a missing start byte, one byte is dropped so
+                            // the parser can resync on the next 0x02.
+                            Dequeue(1);
                         }
                     }
                 }
                 else
                 {
-                    Dequeue(2);
+                    Dequeue(1);
                 }
             }
             return null;

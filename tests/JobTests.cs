@@ -60,6 +60,7 @@ namespace ETEmulator.Tests
                 h.WaitOnline();
                 Assert.True(h.Stop());
                 Assert.False(h.Get<SerialPort>("serialPort1").IsOpen);
+                Assert.False(h.Do(() => h.Get<ToolStripButton>("btn_setBaudRate").Enabled));
                 int tests = com1.Tests;
                 Thread.Sleep(1500);
                 Assert.Equal(tests, com1.Tests);

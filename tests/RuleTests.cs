@@ -163,7 +163,7 @@ namespace ETEmulator.Tests
         }
 
         [Fact]
-        public void ReadLogPacketDropsTwoBytesOnABadChecksumOrAWrongStart()
+        public void ReadLogPacketDropsOneByteOnABadChecksumOrAWrongStartAndReadsTheFrameAfterAStrayByte()
         {
             byte[] bad = E7Frame();
             bad[bad.Length - 2] ^= 0xFF;
@@ -172,12 +172,12 @@ namespace ETEmulator.Tests
             {
                 Arrive(et, bad);
                 Assert.Null(et.ReadLogPacket(0));
-                Assert.Equal(bad.Length - 2, et.GetBuffer().Length);
+                Assert.Equal(bad.Length - 1, et.GetBuffer().Length);
                 et.CleanBuffer();
                 Arrive(et, new byte[] { 0x00 }.Concat(E7Frame()).ToArray());
                 Assert.Null(et.ReadLogPacket(0));
-                Assert.Equal(E7Frame().Length - 1, et.GetBuffer().Length);
-                Assert.Equal(0, et.totalrecv);
+                Assert.Equal("AB", et.ReadLogPacket(0).getLLStr());
+                Assert.Empty(et.GetBuffer());
             }
             finally
             {
