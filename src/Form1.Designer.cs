@@ -24,7 +24,7 @@ namespace ETEmulator
             this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
             this.cb_vserialport = new System.Windows.Forms.ToolStripComboBox();
             this.btn_start = new System.Windows.Forms.ToolStripButton();
-            this.toolStripLabel3 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.cb_btl = new System.Windows.Forms.ToolStripComboBox();
             this.btn_setBaudRate = new System.Windows.Forms.ToolStripButton();
             this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
@@ -32,13 +32,13 @@ namespace ETEmulator
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.lbstatus = new System.Windows.Forms.ToolStripStatusLabel();
             this.tb_datainfo = new System.Windows.Forms.ToolStripStatusLabel();
-            this.lb_BauRate = new System.Windows.Forms.ToolStripStatusLabel();
+            this.lb_BaudRate = new System.Windows.Forms.ToolStripStatusLabel();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.splitContainer4 = new System.Windows.Forms.SplitContainer();
             this.splitContainer5 = new System.Windows.Forms.SplitContainer();
             this.tb_logstr = new System.Windows.Forms.TextBox();
-            this.cb_Emnlator = new System.Windows.Forms.CheckBox();
+            this.cb_Emulator = new System.Windows.Forms.CheckBox();
             this.cb_showlog = new System.Windows.Forms.CheckBox();
             this.btn_opendir = new System.Windows.Forms.Button();
             this.btn_setLog = new System.Windows.Forms.Button();
@@ -90,7 +90,7 @@ namespace ETEmulator
             this.toolStripLabel1,
             this.cb_vserialport,
             this.btn_start,
-            this.toolStripLabel3,
+            this.toolStripSeparator2,
             this.cb_btl,
             this.btn_setBaudRate});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
@@ -133,12 +133,12 @@ namespace ETEmulator
             this.btn_start.Name = "btn_start";
             this.btn_start.Size = new System.Drawing.Size(55, 22);
             this.btn_start.Text = "Start";
-            this.btn_start.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.btn_start.Click += new System.EventHandler(this.btn_start_Click);
             // 
-            // toolStripLabel3
+            // toolStripSeparator2
             // 
-            this.toolStripLabel3.Name = "toolStripLabel3";
-            this.toolStripLabel3.Size = new System.Drawing.Size(6, 25);
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(6, 25);
             // 
             // cb_btl
             // 
@@ -174,7 +174,7 @@ namespace ETEmulator
             this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.lbstatus,
             this.tb_datainfo,
-            this.lb_BauRate});
+            this.lb_BaudRate});
             this.statusStrip1.Location = new System.Drawing.Point(0, 421);
             this.statusStrip1.Name = "statusStrip1";
             this.statusStrip1.Size = new System.Drawing.Size(880, 22);
@@ -193,11 +193,11 @@ namespace ETEmulator
             this.tb_datainfo.Size = new System.Drawing.Size(41, 17);
             this.tb_datainfo.Text = "      ";
             // 
-            // lb_BauRate
+            // lb_BaudRate
             // 
-            this.lb_BauRate.Name = "lb_BauRate";
-            this.lb_BauRate.Size = new System.Drawing.Size(53, 17);
-            this.lb_BauRate.Text = "BauRate:";
+            this.lb_BaudRate.Name = "lb_BaudRate";
+            this.lb_BaudRate.Size = new System.Drawing.Size(53, 17);
+            this.lb_BaudRate.Text = "BauRate:";
             // 
             // splitContainer1
             // 
@@ -259,7 +259,7 @@ namespace ETEmulator
             // 
             // splitContainer5.Panel2
             // 
-            this.splitContainer5.Panel2.Controls.Add(this.cb_Emnlator);
+            this.splitContainer5.Panel2.Controls.Add(this.cb_Emulator);
             this.splitContainer5.Panel2.Controls.Add(this.cb_showlog);
             this.splitContainer5.Panel2.Controls.Add(this.btn_opendir);
             this.splitContainer5.Panel2.Controls.Add(this.btn_setLog);
@@ -278,19 +278,19 @@ namespace ETEmulator
             this.tb_logstr.TabIndex = 0;
             this.tb_logstr.Text = global::ETEmulator.Properties.Settings.Default.logstr;
             // 
-            // cb_Emnlator
+            // cb_Emulator
             // 
-            this.cb_Emnlator.AutoSize = true;
-            this.cb_Emnlator.Checked = global::ETEmulator.Properties.Settings.Default.showemulator;
-            this.cb_Emnlator.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.cb_Emnlator.DataBindings.Add(new System.Windows.Forms.Binding("Checked", global::ETEmulator.Properties.Settings.Default, "showemulator", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
-            this.cb_Emnlator.Location = new System.Drawing.Point(86, 34);
-            this.cb_Emnlator.Name = "cb_Emnlator";
-            this.cb_Emnlator.Size = new System.Drawing.Size(102, 16);
-            this.cb_Emnlator.TabIndex = 3;
-            this.cb_Emnlator.Text = "Show Emnlator";
-            this.cb_Emnlator.UseVisualStyleBackColor = true;
-            this.cb_Emnlator.CheckedChanged += new System.EventHandler(this.cb_Emnlator_CheckedChanged);
+            this.cb_Emulator.AutoSize = true;
+            this.cb_Emulator.Checked = global::ETEmulator.Properties.Settings.Default.showemulator;
+            this.cb_Emulator.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cb_Emulator.DataBindings.Add(new System.Windows.Forms.Binding("Checked", global::ETEmulator.Properties.Settings.Default, "showemulator", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.cb_Emulator.Location = new System.Drawing.Point(86, 34);
+            this.cb_Emulator.Name = "cb_Emulator";
+            this.cb_Emulator.Size = new System.Drawing.Size(102, 16);
+            this.cb_Emulator.TabIndex = 3;
+            this.cb_Emulator.Text = "Show Emnlator";
+            this.cb_Emulator.UseVisualStyleBackColor = true;
+            this.cb_Emulator.CheckedChanged += new System.EventHandler(this.cb_Emulator_CheckedChanged);
             // 
             // cb_showlog
             // 
@@ -631,16 +631,16 @@ namespace ETEmulator
         private System.Windows.Forms.ToolStripComboBox cb_vserialport;
         private System.Windows.Forms.ToolStripLabel toolStripLabel2;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.CheckBox cb_Emnlator;
+        private System.Windows.Forms.CheckBox cb_Emulator;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.ToolStripStatusLabel tb_datainfo;
         private System.Windows.Forms.CheckBox cb_AutoProduce;
         private System.Windows.Forms.Button btn_player;
         private System.Windows.Forms.TextBox tb_filelist;
         private System.Windows.Forms.ToolStripComboBox cb_btl;
-        private System.Windows.Forms.ToolStripSeparator toolStripLabel3;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripButton btn_setBaudRate;
-        private System.Windows.Forms.ToolStripStatusLabel lb_BauRate;
+        private System.Windows.Forms.ToolStripStatusLabel lb_BaudRate;
         private System.Windows.Forms.Button btn_reset;
     }
 }

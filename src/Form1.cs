@@ -55,7 +55,7 @@ namespace ETEmulator
 
         void etport_OnTotalchange(SerialPortET pet)
         {
-            refrushtoal();
+            refreshtotal();
         }
 
         private void start()
@@ -73,7 +73,7 @@ namespace ETEmulator
             }
             backgroundWorker1.RunWorkerAsync(new string[] { combo_comms.SelectedItem.ToString(), vComm });
         }
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void btn_start_Click(object sender, EventArgs e)
         {
             if (btn_start.Text == "Start")
             {
@@ -199,7 +199,7 @@ namespace ETEmulator
             return lp;
         }
 
-        private void refrushtoal()
+        private void refreshtotal()
         {
             this.statusStrip1.Invoke(new Action(() =>
             {
@@ -265,19 +265,19 @@ namespace ETEmulator
                 try
                 {
                     string[] parm = e.Argument as string[];
-                    int lastBaudRate = 115200;
+                    int baudRate = 115200;
                     // The baud choice is read on the UI thread because the combo box belongs to
                     // it; any index other than 1 gives 115200.
                     this.Invoke(new Action(()=> {
                         if (cb_btl.SelectedIndex == 1)
-                            lastBaudRate = 460800;
-                        lb_BauRate.Text = string.Format("BauRate:{0}", lastBaudRate);
+                            baudRate = 460800;
+                        lb_BaudRate.Text = string.Format("BauRate:{0}", baudRate);
                     }));
                     serialPort1.PortName = parm[0];
                     // The baud rate is set after Open, so the port opens at its previous rate and
                     // is then switched.
                     serialPort1.Open();
-                    serialPort1.BaudRate =lastBaudRate;
+                    serialPort1.BaudRate =baudRate;
 
                     serialPort1.DiscardOutBuffer();
                     serialPort1.DiscardInBuffer();
@@ -292,7 +292,7 @@ namespace ETEmulator
                         {
                             serialPortvirtual.PortName = parm[1];
                             serialPortvirtual.Open();
-                            serialPortvirtual.BaudRate = lastBaudRate;
+                            serialPortvirtual.BaudRate = baudRate;
                             serialPortvirtual.DiscardOutBuffer();
                             serialPortvirtual.DiscardInBuffer();
                         }
@@ -360,9 +360,9 @@ namespace ETEmulator
             return backgroundWorker1.CancellationPending;
         }
 
-        private void cb_Emnlator_CheckedChanged(object sender, EventArgs e)
+        private void cb_Emulator_CheckedChanged(object sender, EventArgs e)
         {
-            splitContainer1.Panel2Collapsed = !cb_Emnlator.Checked;
+            splitContainer1.Panel2Collapsed = !cb_Emulator.Checked;
             
         }
 
@@ -408,7 +408,7 @@ namespace ETEmulator
             etport.UpSimuKey(GetControlKey(sender));
         }
 
-        int KeyCode2String(Keys kc)
+        int KeyCode2ControlKey(Keys kc)
         {
 
             if (kc == Keys.Left || kc == Keys.Escape) return etport.GetControlKey(0x12);
@@ -427,7 +427,7 @@ namespace ETEmulator
 
         private void tb_Screen_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-                int key = KeyCode2String(e.KeyCode);
+                int key = KeyCode2ControlKey(e.KeyCode);
             if (key != -1)
             {
                 etport.DownSimuKey(key);

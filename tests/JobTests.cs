@@ -207,7 +207,7 @@ namespace ETEmulator.Tests
                 Assert.True(h.Stop());
                 h.Click("btn_start");
                 h.WaitOnline();
-                Assert.Equal("BauRate:460800", h.Text("lb_BauRate"));
+                Assert.Equal("BauRate:460800", h.Text("lb_BaudRate"));
                 Assert.Equal(460800, h.Get<SerialPort>("serialPort1").BaudRate);
             }
         }
@@ -246,9 +246,9 @@ namespace ETEmulator.Tests
             using (var t = new Terminal())
             using (var h = new FormHost())
             {
-                h.Do(() => h.Get<CheckBox>("cb_Emnlator").Checked = false);
+                h.Do(() => h.Get<CheckBox>("cb_Emulator").Checked = false);
                 Assert.True(h.Do(() => h.Get<SplitContainer>("splitContainer1").Panel2Collapsed));
-                h.Do(() => h.Get<CheckBox>("cb_Emnlator").Checked = true);
+                h.Do(() => h.Get<CheckBox>("cb_Emulator").Checked = true);
                 Assert.False(h.Do(() => h.Get<SplitContainer>("splitContainer1").Panel2Collapsed));
 
                 h.Do(() => h.Get<TextBox>("tb_logs").Text = "some log");
