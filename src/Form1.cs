@@ -154,7 +154,7 @@ namespace ETEmulator
                 LogPacket.Func lc = lp.getFunc();
                 if (lc == LogPacket.Func.ProcCommTest)
                 {
-                    showlog(string.Format("Device Connected"), Color.Green);
+                    showlog("Device Connected", Color.Green);
                     // The flag keeps the controls from being re-enabled on every comm-test reply.
                     if (!deviceonline)
                     {
@@ -224,7 +224,7 @@ namespace ETEmulator
             if (Environment.TickCount - commtesttick > 1200)
             {
                 deviceonline = false;
-                showlog(string.Format("Device Check...."), Color.Blue);
+                showlog("Device Check....", Color.Blue);
                 enablebutton(false);
             }
             // Roughly once a second a test packet is sent; the automatic key press only happens
@@ -236,14 +236,14 @@ namespace ETEmulator
                 {
                     // AutoProduce takes precedence, so AutoProgram is used only when AutoProduce
                     // is off.
-                    if (global::ETEmulator.Properties.Settings.Default.AutoProduce)
+                    if (Settings.Default.AutoProduce)
                     {
                         int key = etport.GetControlKey(0x13);
                         // A full press is a down followed by an up for the same key.
                         etport.DownSimuKey(key);
                         etport.UpSimuKey(key);
                     }
-                    else if (global::ETEmulator.Properties.Settings.Default.AutoProgram)
+                    else if (Settings.Default.AutoProgram)
                     {
                         int key = etport.GetControlKey(0x20);
                         etport.DownSimuKey(key);
