@@ -45,7 +45,7 @@ namespace ETEmulator
                 nSum ^= pData[offset + i];
             }
 
-            return (byte)(nSum & 0xff);
+            return nSum;
         }
         /// <summary>
         /// 读取日志包
@@ -76,8 +76,6 @@ namespace ETEmulator
                         // The checksum covers everything from the length bytes through the
                         // payload, leaving out the start byte, checksum and end byte.
                         byte sum = _get_sum(buffer, 1, rlen - 3);
-                        string strpacket = Utils.BytesToHexString(buffer, 0, rlen);
-                        
                         if (sum == buffer[rlen-2])
                         {
                             byte[] rec = new byte[rlen];
@@ -202,7 +200,6 @@ namespace ETEmulator
             // payload.
             Buff[pos++] = _get_sum(Buff, 1, Size + 6);						//校验值
             Buff[pos++] = 0x03;												//结束符
-            string temp = Utils.BytesToHexString(Buff,0,pos);
             return pos;
         }
         /// <summary>
@@ -230,21 +227,21 @@ namespace ETEmulator
         public int SendData(string func, byte[] items, int offset, int count)
         {
             byte[] Buffer = new byte[10240];
-            int Tolen = 0;
+            int length = 0;
 
             byte[] data = System.Text.Encoding.ASCII.GetBytes(func);
-            Array.Copy(data, 0, Buffer, Tolen, data.Length);
-            Tolen += data.Length;
-            Buffer[Tolen] = 0x1c;
-            Tolen++;
+            Array.Copy(data, 0, Buffer, length, data.Length);
+            length += data.Length;
+            Buffer[length] = 0x1c;
+            length++;
 
-            Array.Copy(items, offset, Buffer, Tolen, count);
-            Tolen += count;
-            int result = SendPacket(Buffer, 0, Tolen);
+            Array.Copy(items, offset, Buffer, length, count);
+            length += count;
+            int result = SendPacket(Buffer, 0, length);
             if(func!="99")
             {
-                Utils.Log("> " + Utils.BytesToHexString(Buffer, 0, Tolen), "SerialPort");
-                totalsend += Tolen;
+                Utils.Log("> " + Utils.BytesToHexString(Buffer, 0, length), "SerialPort");
+                totalsend += length;
 				if( totalchangeHandler!=null) {
 					totalchangeHandler(this);
 				}  
@@ -261,18 +258,17 @@ namespace ETEmulator
         {
 
             byte[] Buffer = new byte[10240];
-            int Tolen = 0;
+            int length = 0;
 
             foreach (String str in items)
             {
                 byte[] data = System.Text.Encoding.ASCII.GetBytes(str);
-                Array.Copy(data, 0, Buffer, Tolen, data.Length);
-                Tolen += data.Length;
-                Buffer[Tolen] = 0x1c;
-                Tolen++;
+                Array.Copy(data, 0, Buffer, length, data.Length);
+                length += data.Length;
+                Buffer[length] = 0x1c;
+                length++;
             }
-            int result = SendData(func, Buffer, 0, Tolen);
-            return result;
+            return SendData(func, Buffer, 0, length);
         }
     }
 }
