@@ -43,16 +43,14 @@ namespace ETEmulator
         }
         public String get_String(int start, int end)
         {
-            System.Text.Encoding utf8 = System.Text.Encoding.GetEncoding("GBK");
-            string str = utf8.GetString(Data, start, end - start);
-            return str;
+            System.Text.Encoding gbk = System.Text.Encoding.GetEncoding("GBK");
+            return gbk.GetString(Data, start, end - start);
         }
         /// <summary>
         /// Maps the first field's code to a function; an unknown code gives ProcNull.
         /// </summary>
         public Func getFunc()
         {
-            Func result = Func.ProcNull;
             int pos = next_field(DataStart);
             string fun = get_String(DataStart, pos);
             if (fun == "99")
@@ -69,7 +67,7 @@ namespace ETEmulator
             if (fun == "E7") {
                 return Func.ProcShowMsg;
             }
-            return result;
+            return Func.ProcNull;
         }
 
         public byte[] getLLBytes()
@@ -87,9 +85,8 @@ namespace ETEmulator
             int p = next_field(DataStart);
             p++;
             int l = Int32.Parse(Utils.BytesToHexString(Data, p, 2));
-            System.Text.Encoding utf8 = System.Text.Encoding.GetEncoding("GBK");
-            string str = utf8.GetString(Data, p + 2, l);
-            return str;
+            System.Text.Encoding gbk = System.Text.Encoding.GetEncoding("GBK");
+            return gbk.GetString(Data, p + 2, l);
         }
     }
 }
