@@ -16,7 +16,7 @@ namespace ETEmulator
         private ISerialPortHelper ilog;
         private Thread thr;
         private bool exit;
-        Queue<byte> ms = new Queue<byte>();
+        Queue<byte> queue = new Queue<byte>();
 
         public SerialPortHelper(SerialPort sp)
         {
@@ -50,13 +50,13 @@ namespace ETEmulator
         /// </summary>
         public int Dequeue(int count)
         {
-            lock (ms)
+            lock (queue)
             {
-                if (ms.Count >= count)
+                if (queue.Count >= count)
                 {
                     for (; count > 0; count--)
                     {
-                        ms.Dequeue();
+                        queue.Dequeue();
                     }
                     // The loop has run count down to zero, so this always returns 0.
                     return count;
@@ -73,13 +73,13 @@ namespace ETEmulator
 
             int result = 0;
 
-            lock (ms)
+            lock (queue)
             {
                 int i = 0;
-                result = ms.Count > count ? count : ms.Count;
+                result = queue.Count > count ? count : queue.Count;
                 for (; i < result; i++)
                 {
-                    buffer[offset + i] = ms.Dequeue();
+                    buffer[offset + i] = queue.Dequeue();
                 }
             }
             return result;
@@ -91,16 +91,16 @@ namespace ETEmulator
         /// </summary>
         public byte[] GetBuffer()
         {
-            lock (ms)
+            lock (queue)
             {
-                return ms.ToArray();
+                return queue.ToArray();
             }
         }
         public void CleanBuffer()
         {
-            lock (ms)
+            lock (queue)
             {
-                ms.Clear();
+                queue.Clear();
             }
         }
         /// <summary>
@@ -130,12 +130,12 @@ namespace ETEmulator
                             if (len > 0)
                             {
 
-                                lock (ms)
+                                lock (queue)
                                 {
                                     int i = 0;
                                     for (; i < len; i++)
                                     {
-                                        ms.Enqueue(recv[i]);
+                                        queue.Enqueue(recv[i]);
                                     }
                                 }
                             }
@@ -191,11 +191,11 @@ namespace ETEmulator
                 {
                     return null;
                 }
-                lock (ms)
+                lock (queue)
                 {
-                    if (ms.Count > 0)
+                    if (queue.Count > 0)
                     {
-                        buf[bufpos] = ms.Dequeue();
+                        buf[bufpos] = queue.Dequeue();
                         bufpos++;
                         sleep = false;
                     }
@@ -230,11 +230,11 @@ namespace ETEmulator
                 {
                     return -3;
                 }
-                lock (ms)
+                lock (queue)
                 {
-                    if (ms.Count > 0)
+                    if (queue.Count > 0)
                     {
-                        byte b = ms.Dequeue();
+                        byte b = queue.Dequeue();
                         result.Append((char)b);
 
                         string str = result.ToString();
@@ -355,12 +355,12 @@ namespace ETEmulator
 
                 if (length > 0)
                 {
-                    lock (ms)
+                    lock (queue)
                     {
                         int i = 0;
                         for (; i < length; i++)
                         {
-                            ms.Enqueue(Recv[i]);
+                            queue.Enqueue(Recv[i]);
                         }
                     }
                 }

@@ -105,7 +105,7 @@ namespace ETEmulator.Tests
         static void Arrive(SerialPortET et, params byte[] bytes)
         {
             var queue = (System.Collections.Generic.Queue<byte>)typeof(SerialPortHelper)
-                .GetField("ms", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(et);
+                .GetField("queue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(et);
             lock (queue) foreach (byte b in bytes) queue.Enqueue(b);
         }
 
