@@ -175,17 +175,17 @@ namespace ETEmulator
             byte[] IV = new byte[8];
             TripleDES.KeySize = 128;
             Type cryptoapitransformmode = Type.GetType("System.Security.Cryptography.CryptoAPITransformMode");
-            object CryptoAPITransformMode_Encrypt = cryptoapitransformmode.GetField("Decrypt",
+            object CryptoAPITransformMode_Decrypt = cryptoapitransformmode.GetField("Decrypt",
                 BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance | BindingFlags.DeclaredOnly).GetValue(cryptoapitransformmode);
 
 
             MethodInfo _NewEncryptor = TripleDES.GetType().GetMethod("_NewEncryptor", BindingFlags.Instance | BindingFlags.NonPublic);
-            ICryptoTransform encryptor = (ICryptoTransform)_NewEncryptor.Invoke(TripleDES, new object[] { key, CipherMode.ECB, null, 0, CryptoAPITransformMode_Encrypt });
+            ICryptoTransform decryptor = (ICryptoTransform)_NewEncryptor.Invoke(TripleDES, new object[] { key, CipherMode.ECB, null, 0, CryptoAPITransformMode_Decrypt });
 
             TripleDES.IV = IV;
             TripleDES.Mode = CipherMode.ECB;
 
-            byte[] result = encryptor.TransformFinalBlock(str, 0, str.Length);
+            byte[] result = decryptor.TransformFinalBlock(str, 0, str.Length);
 
             return result;
         }
