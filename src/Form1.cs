@@ -408,7 +408,7 @@ namespace ETEmulator
             etport.UpSimuKey(GetControlKey(sender));
         }
 
-        int KeyCode2ControlKey(Keys kc)
+        int KeyCode2DeviceKey(Keys kc)
         {
 
             if (kc == Keys.Left || kc == Keys.Escape) return etport.GetControlKey(0x12);
@@ -427,7 +427,7 @@ namespace ETEmulator
 
         private void tb_Screen_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-                int key = KeyCode2ControlKey(e.KeyCode);
+                int key = KeyCode2DeviceKey(e.KeyCode);
             if (key != -1)
             {
                 etport.DownSimuKey(key);
